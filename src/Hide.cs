@@ -1,0 +1,20 @@
+/*
+ * An empty MonoBehaviour; attaching it adds no behaviour.
+ */
+using UnityEngine;
+
+public class hide : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class UnityAds : MonoBehaviour {
+	public void clicadd()
+    {
+        FindObjectOfType<AdmobControl>().ShowFullBanner();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class anishop : MonoBehaviour {
+
+    public void NecAni()
+    {
+        Uimanager.instance.Callanimation();
+    }
+}
