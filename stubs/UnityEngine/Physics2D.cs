@@ -94,6 +94,7 @@ namespace UnityEngine
         }
 
         internal static void Reset() { contacts.Clear(); }
+        static bool Live(Collider2D c) { return !c.destroyed && c.enabled && c.gameObject.activeInHierarchy; }
 
         internal static void Step(float dt)
         {
@@ -155,6 +156,7 @@ namespace UnityEngine
 
         static void Send(Collider2D a, Collider2D b, bool trigger, string phase)
         {
+            if (phase != "Exit" && !(Live(a) && Live(b))) return;
             if (trigger)
             {
                 World.SendAll(a.gameObject, "OnTrigger" + phase + "2D", b);
