@@ -40,9 +40,12 @@ public class AdmobControl : MonoBehaviour {
 
 	public void ShowFullBanner(){
 		AndroidAdMob.Client.StartInterstitialAd ();
-		B2Destrouy ();
+		if (banner2 != null)
+			B2Destrouy ();
 	}
 	public void ReshowBanner(){
+		if (banner2 == null)
+			banner2 = AndroidAdMob.Client.CreateAdBanner(TextAnchor.LowerCenter,GADBannerSize.SmartBannerPortrait);
 		banner2.Show ();
 	}
 	private void B2Hide() {

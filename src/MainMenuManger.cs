@@ -268,7 +268,7 @@ public class MainMenuManger : MonoBehaviour {
     }
     public void ShowBgSeled(int lv)
     {
-        StartCoroutine(DelayBgAnPall(1));
+        StartCoroutine(DelayBgAnPall(lv));
     }
     public IEnumerator DelayBgAnPall(int lv)
     {

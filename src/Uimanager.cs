@@ -204,13 +204,13 @@ public class Uimanager : MonoBehaviour
         {
             PlayerPrefs.SetInt("shi", 0);
             PlayerPrefs.Save();
-            ItemManager.Instance.StartCoroutine(ItemManager.Instance.ShowBOxHide());
+            ItemManager.Instance.StartCoroutine(ItemManager.Instance.EnambeItemNotdie());
         }
         if (PlayerPrefs.GetInt("sho")==1)
         {
             PlayerPrefs.SetInt("sho", 0);
             PlayerPrefs.Save();
-            ItemManager.Instance.StartCoroutine(ItemManager.Instance.EnambeItemNotdie());
+            ItemManager.Instance.StartCoroutine(ItemManager.Instance.ShowBOxHide());
         }
         Startlv.SetActive(true);
         GameObject up = Startlv.transform.FindChild("Panel_start _up").gameObject;

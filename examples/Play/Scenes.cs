@@ -105,6 +105,25 @@ namespace Play
 
         static void LevelScene()
         {
+            GameObject items = Make("ItemManager");
+            ItemManager manager = items.AddComponent<ItemManager>();
+            manager.coin = Prefab("coin");
+            manager.itemnam = Prefab("itemnam", "mushroom");
+            manager.itemnam.AddComponent<Rigidbody2D>().gravityScale = 0;
+            manager.itemnam.AddComponent<CircleCollider2D>().enabled = false;
+            manager.itemnam.AddComponent<mushroomItem>().speed = 1.5f;
+            manager.itemnam.GetComponent<mushroomItem>().enabled = false;
+            manager.namred = Prefab("namred", "mushroom");
+            manager.namred.AddComponent<Rigidbody2D>().gravityScale = 0;
+            manager.namred.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
+            manager.neverdieoj = Prefab("neverdieoj", "notdie");
+            manager.neverdieoj.AddComponent<BoxCollider2D>().isTrigger = true;
+            manager.getdiamond = Prefab("getdiamond", "diamond");
+            manager.getdiamond.AddComponent<BoxCollider2D>().isTrigger = true;
+            manager.getdiamond.GetComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
+            manager.showeffct = Prefab("showeffct");
+            manager.effctcoin = Prefab("effctcoin");
+
             GameObject canvas = Make("Canvas");
             canvas.AddComponent<Animator>();
             Uimanager ui = canvas.AddComponent<Uimanager>();
@@ -174,24 +193,6 @@ namespace Play
             Box("die zone", null, "die", 20, -6, 100, 1, true);
 
             Player(map, bost);
-            GameObject items = Make("ItemManager");
-            ItemManager manager = items.AddComponent<ItemManager>();
-            manager.coin = Prefab("coin");
-            manager.itemnam = Prefab("itemnam", "mushroom");
-            manager.itemnam.AddComponent<Rigidbody2D>().gravityScale = 0;
-            manager.itemnam.AddComponent<CircleCollider2D>().enabled = false;
-            manager.itemnam.AddComponent<mushroomItem>().speed = 1.5f;
-            manager.itemnam.GetComponent<mushroomItem>().enabled = false;
-            manager.namred = Prefab("namred", "mushroom");
-            manager.namred.AddComponent<Rigidbody2D>().gravityScale = 0;
-            manager.namred.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
-            manager.neverdieoj = Prefab("neverdieoj", "notdie");
-            manager.neverdieoj.AddComponent<BoxCollider2D>().isTrigger = true;
-            manager.getdiamond = Prefab("getdiamond", "diamond");
-            manager.getdiamond.AddComponent<BoxCollider2D>().isTrigger = true;
-            manager.showeffct = Prefab("showeffct");
-            manager.effctcoin = Prefab("effctcoin");
-
             GameObject camera = Make("Main Camera", null, "MainCamera", true, 0, 3.36f);
             camera.AddComponent<Camera>();
             camera.AddComponent<Camerafolow>();
@@ -229,6 +230,7 @@ namespace Play
             Make("Player", player.transform);
             Make("neverdie", player.transform, null, false);
             pm.killenamy = Box("killenamy", player.transform, "blockkillenamy", 0, 0, 1, 0.5f, true);
+            pm.killenamy.GetComponent<BoxCollider2D>().offset = new Vector2(0, 0.75f);
             pm.killenamy.SetActive(false);
             pm.checkfalling = Make("checkfalling", player.transform, null, false);
             pm.showstardie = Make("showstardie", player.transform, null, false);

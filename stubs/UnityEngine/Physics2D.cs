@@ -24,7 +24,7 @@ namespace UnityEngine
     public static class Physics2D
     {
         const float Gravity = 9.81f;
-        static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
+        static Dictionary<(GameObject, GameObject, bool), (Collider2D, Collider2D)> contacts = new Dictionary<(GameObject, GameObject, bool), (Collider2D, Collider2D)>();
 
         public static RaycastHit2D Linecast(Vector2 start, Vector2 end, int layerMask = -1)
         {
@@ -98,6 +98,7 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
+            List<Collider2D> statics = Colliders().Where(c => !c.isTrigger && BodyOf(c.transform) == null).ToList();
             foreach (GameObject go in World.Live())
             {
                 Rigidbody2D rb = go.GetComponent<Rigidbody2D>();
@@ -105,12 +106,21 @@ namespace UnityEngine
                 rb.velocity = rb.velocity + new Vector2(0, -Gravity * rb.gravityScale * dt) + rb.force * dt;
                 rb.force = Vector2.zero;
                 if ((rb.constraints & RigidbodyConstraints2D.FreezePositionX) != 0) rb.velocity.x = 0;
-                go.transform.position = go.transform.position + (Vector3)(rb.velocity * dt);
+                // A fast body moves in steps of at most 0.2 and is pushed out of solid colliders
+                // after each, so it cannot pass through a thin one.
+                Vector2 move = rb.velocity * dt;
+                int steps = (int)Math.Ceiling(Math.Max(Math.Abs(move.x), Math.Abs(move.y)) / 0.2f);
+                for (int k = 0; k < Math.Max(steps, 1); k++)
+                {
+                    go.transform.position = go.transform.position + (Vector3)(move * (1f / Math.Max(steps, 1)));
+                    if (steps > 1) Resolve(rb, statics);
+                }
             }
 
+            // Messages go once a step for each pair of objects (and kind) that touch, whichever of
+            // their colliders meet.
             List<Collider2D> all = Colliders();
-            HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
-            List<Action> messages = new List<Action>();
+            Dictionary<(GameObject, GameObject, bool), (Collider2D, Collider2D)> now = new Dictionary<(GameObject, GameObject, bool), (Collider2D, Collider2D)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
                 {
@@ -124,16 +134,29 @@ namespace UnityEngine
                     bool trigger = a.isTrigger || b.isTrigger;
                     if (!trigger && (ra == null) != (rbB == null))
                         PushOut(ra ?? rbB, ra != null ? ba : bb, ra != null ? bb : ba, px, py);
-                    (Collider2D, Collider2D) key = (a, b);
-                    now.Add(key);
-                    string phase = contacts.Contains(key) ? "Stay" : "Enter";
-                    messages.Add(() => Send(a, b, trigger, phase));
+                    if (!now.ContainsKey((b.gameObject, a.gameObject, trigger))) now[(a.gameObject, b.gameObject, trigger)] = (a, b);
                 }
-            foreach ((Collider2D a, Collider2D b) in contacts.Where(k => !now.Contains(k)).ToList())
-                if (!a.destroyed && !b.destroyed)
-                    messages.Add(() => Send(a, b, a.isTrigger || b.isTrigger, "Exit"));
+            List<Action> messages = new List<Action>();
+            foreach (KeyValuePair<(GameObject, GameObject, bool), (Collider2D a, Collider2D b)> kv in now)
+            {
+                string phase = contacts.ContainsKey(kv.Key) || contacts.ContainsKey((kv.Key.Item2, kv.Key.Item1, kv.Key.Item3)) ? "Stay" : "Enter";
+                messages.Add(() => Send(kv.Value.a, kv.Value.b, kv.Key.Item3, phase));
+            }
+            foreach (KeyValuePair<(GameObject, GameObject, bool), (Collider2D a, Collider2D b)> kv in contacts)
+                if (!now.ContainsKey(kv.Key) && !now.ContainsKey((kv.Key.Item2, kv.Key.Item1, kv.Key.Item3)) && !kv.Value.a.destroyed && !kv.Value.b.destroyed)
+                    messages.Add(() => Send(kv.Value.a, kv.Value.b, kv.Key.Item3, "Exit"));
             contacts = now;
             foreach (Action m in messages) m();
+        }
+
+        static void Resolve(Rigidbody2D rb, List<Collider2D> statics)
+        {
+            foreach (Collider2D c in rb.gameObject.components.OfType<Collider2D>().Where(c => c.enabled && !c.isTrigger).ToList())
+                foreach (Collider2D s in statics)
+                {
+                    Box bc = BoxOf(c), bs = BoxOf(s);
+                    PushOut(rb, bc, bs, Math.Min(bc.max.x, bs.max.x) - Math.Max(bc.min.x, bs.min.x), Math.Min(bc.max.y, bs.max.y) - Math.Max(bc.min.y, bs.min.y));
+                }
         }
 
         static void PushOut(Rigidbody2D rb, Box body, Box other, float px, float py)
