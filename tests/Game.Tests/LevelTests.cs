@@ -162,14 +162,14 @@ namespace Game.Tests
         public void StarAndDiamondBlocksRaiseTheirItems()
         {
             Level();
-            JumpAt(14);
-            Assert.True(Clone("neverdieoj").transform.position.y > 4.2f);
             Lay(() => Scenes.Block(Map, "getdiamond", 6, 3.4f));
             Put(6, 0.9f);
             Ui.JumpPlayer(true);
             Step(0.6f);
             Ui.JumpPlayer(false);
             Assert.True(Clone("getdiamond").transform.position.y > 3.6f);
+            JumpAt(14);
+            Assert.True(Clone("neverdieoj").transform.position.y > 4.2f);
         }
 
         [Fact]
