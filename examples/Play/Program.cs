@@ -60,6 +60,10 @@ namespace Play
                     Host.Step(Number(w));
                     Host.SetKey(key, false);
                     break;
+                case "quit":
+                    if (main) MainMenuManger.instance.Ourt();
+                    else Application.Quit();
+                    return true;
                 case "wait _":
                     Host.Step(Number(w));
                     return true;
@@ -85,7 +89,6 @@ namespace Play
                 case "ads": ui.WhachAds(); PlayerMoving.instance.PlayOnWhachADS(); break;
                 case "next": ui.NeckLevel(); Host.Step(2); break;
                 case "menu": ui.MainMenu(); break;
-                case "quit": Application.Quit(); break;
                 default: return false;
             }
             return true;

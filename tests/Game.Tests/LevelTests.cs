@@ -473,8 +473,9 @@ namespace Game.Tests
         public void NextLevelKeepsThePowerUp()
         {
             Level();
+            PlayerPrefs.SetInt("gold", 200);
+            Object.FindObjectOfType<Shop>().BuyCoinoffline("str");
             WalkToTheFlag();
-            ItemManager.Instance.isbigmushroom = true;
             Ui.NeckLevel();
             Step(1);
             Assert.Equal("lv2", Application.loadedLevelName);
