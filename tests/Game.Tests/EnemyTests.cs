@@ -20,14 +20,6 @@ namespace Game.Tests
             });
         }
 
-        // Keeps the lowest and highest x (or y) that f reaches while stepping.
-        static (float low, float high) Range(float seconds, System.Func<float> f)
-        {
-            float low = f(), high = low;
-            for (int i = 0; i < seconds / 0.02f; i++) { Step(0.02f); low = System.Math.Min(low, f()); high = System.Math.Max(high, f()); }
-            return (low, high);
-        }
-
         [Fact]
         public void StompingASaudoScoresAndBounces()
         {
@@ -99,7 +91,6 @@ namespace Game.Tests
             frog.jumpx = 2;
             frog.jumpy = 5;
             Step(3.3f);
-            Assert.True(frog.GetComponent<Animator>().GetBool("jump") || frog.transform.position.x < 4);
             Assert.True(frog.transform.position.x < 4);
         }
 

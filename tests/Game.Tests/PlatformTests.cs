@@ -18,13 +18,6 @@ namespace Game.Tests
             });
         }
 
-        static (float low, float high) Range(float seconds, System.Func<float> f)
-        {
-            float low = f(), high = low;
-            for (int i = 0; i < seconds / 0.02f; i++) { Step(0.02f); low = System.Math.Min(low, f()); high = System.Math.Max(high, f()); }
-            return (low, high);
-        }
-
         [Fact]
         public void UpdownMovesBetweenItsMarkersAndCarriesThePlayer()
         {

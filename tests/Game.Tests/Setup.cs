@@ -40,6 +40,14 @@ namespace Game.Tests
         public static Transform Map { get { return Player.maps.transform; } }
         public static Rigidbody2D Body { get { return Player.GetComponent<Rigidbody2D>(); } }
         public static void Step(float seconds) { Host.Step(seconds); }
+        // The lowest and highest values that f takes while the world steps.
+        public static (float low, float high) Range(float seconds, Func<float> f)
+        {
+            float low = f(), high = low;
+            for (int i = 0; i < seconds / 0.02f; i++) { Step(0.02f); low = Math.Min(low, f()); high = Math.Max(high, f()); }
+            return (low, high);
+        }
+
         public static T Lay<T>(Func<T> build) { T made = default(T); Host.Lay(() => made = build()); return made; }
 
         public static void Put(float x, float y)
