@@ -42,6 +42,8 @@ namespace UnityEngine
 
     public sealed class GameObject : Object
     {
+        static int lastId;
+        internal readonly int id = ++lastId;
         internal List<Component> components = new List<Component>();
         internal bool activeFlag = true, keep, isPrefab;
         public string tag = "Untagged";

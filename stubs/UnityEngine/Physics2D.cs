@@ -128,39 +128,41 @@ namespace UnityEngine
                     Rigidbody2D ra = BodyOf(a.transform), rbB = BodyOf(b.transform);
                     if ((ra == null && rbB == null) || ra == rbB || a.gameObject == b.gameObject) continue;
                     Box ba = BoxOf(a), bb = BoxOf(b);
-                    float px = Math.Min(ba.max.x, bb.max.x) - Math.Max(ba.min.x, bb.min.x);
-                    float py = Math.Min(ba.max.y, bb.max.y) - Math.Max(ba.min.y, bb.min.y);
+                    (float px, float py) = Overlap(ba, bb);
                     if (px < -0.001f || py < -0.001f) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
                     if (!trigger && (ra == null) != (rbB == null))
-                        PushOut(ra ?? rbB, ra != null ? ba : bb, ra != null ? bb : ba, px, py);
-                    if (!now.ContainsKey((b.gameObject, a.gameObject, trigger))) now[(a.gameObject, b.gameObject, trigger)] = (a, b);
+                        PushOut(ra ?? rbB, ra != null ? ba : bb, ra != null ? bb : ba);
+                    if (a.gameObject.id > b.gameObject.id) (a, b) = (b, a);
+                    now.TryAdd((a.gameObject, b.gameObject, trigger), (a, b));
                 }
             List<Action> messages = new List<Action>();
-            foreach (KeyValuePair<(GameObject, GameObject, bool), (Collider2D a, Collider2D b)> kv in now)
+            foreach (KeyValuePair<(GameObject, GameObject, bool trigger), (Collider2D a, Collider2D b)> kv in now)
             {
-                string phase = contacts.ContainsKey(kv.Key) || contacts.ContainsKey((kv.Key.Item2, kv.Key.Item1, kv.Key.Item3)) ? "Stay" : "Enter";
-                messages.Add(() => Send(kv.Value.a, kv.Value.b, kv.Key.Item3, phase));
+                string phase = contacts.ContainsKey(kv.Key) ? "Stay" : "Enter";
+                messages.Add(() => Send(kv.Value.a, kv.Value.b, kv.Key.trigger, phase));
             }
-            foreach (KeyValuePair<(GameObject, GameObject, bool), (Collider2D a, Collider2D b)> kv in contacts)
-                if (!now.ContainsKey(kv.Key) && !now.ContainsKey((kv.Key.Item2, kv.Key.Item1, kv.Key.Item3)) && !kv.Value.a.destroyed && !kv.Value.b.destroyed)
-                    messages.Add(() => Send(kv.Value.a, kv.Value.b, kv.Key.Item3, "Exit"));
+            foreach (KeyValuePair<(GameObject, GameObject, bool trigger), (Collider2D a, Collider2D b)> kv in contacts)
+                if (!now.ContainsKey(kv.Key) && !kv.Value.a.destroyed && !kv.Value.b.destroyed)
+                    messages.Add(() => Send(kv.Value.a, kv.Value.b, kv.Key.trigger, "Exit"));
             contacts = now;
             foreach (Action m in messages) m();
+        }
+
+        static (float, float) Overlap(Box a, Box b)
+        {
+            return (Math.Min(a.max.x, b.max.x) - Math.Max(a.min.x, b.min.x), Math.Min(a.max.y, b.max.y) - Math.Max(a.min.y, b.min.y));
         }
 
         static void Resolve(Rigidbody2D rb, List<Collider2D> statics)
         {
             foreach (Collider2D c in rb.gameObject.components.OfType<Collider2D>().Where(c => c.enabled && !c.isTrigger).ToList())
-                foreach (Collider2D s in statics)
-                {
-                    Box bc = BoxOf(c), bs = BoxOf(s);
-                    PushOut(rb, bc, bs, Math.Min(bc.max.x, bs.max.x) - Math.Max(bc.min.x, bs.min.x), Math.Min(bc.max.y, bs.max.y) - Math.Max(bc.min.y, bs.min.y));
-                }
+                foreach (Collider2D s in statics) PushOut(rb, BoxOf(c), BoxOf(s));
         }
 
-        static void PushOut(Rigidbody2D rb, Box body, Box other, float px, float py)
+        static void PushOut(Rigidbody2D rb, Box body, Box other)
         {
+            (float px, float py) = Overlap(body, other);
             if (px <= 0 || py <= 0) return;
             Transform t = rb.transform;
             if (px < py)
