@@ -98,7 +98,7 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
-            List<Collider2D> statics = Colliders().Where(c => !c.isTrigger && BodyOf(c.transform) == null).ToList();
+            List<Collider2D> statics = null;
             foreach (GameObject go in World.Live())
             {
                 Rigidbody2D rb = go.GetComponent<Rigidbody2D>();
@@ -113,7 +113,7 @@ namespace UnityEngine
                 for (int k = 0; k < Math.Max(steps, 1); k++)
                 {
                     go.transform.position = go.transform.position + (Vector3)(move * (1f / Math.Max(steps, 1)));
-                    if (steps > 1) Resolve(rb, statics);
+                    if (steps > 1) Resolve(rb, statics ??= Colliders().Where(c => !c.isTrigger && BodyOf(c.transform) == null).ToList());
                 }
             }
 
