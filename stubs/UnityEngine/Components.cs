@@ -57,7 +57,7 @@ namespace UnityEngine
     {
         public float volume = 1;
         public bool isPlaying;
-        public void Play() { isPlaying = true; }
+        public void Play() { isPlaying = gameObject.activeInHierarchy; }
         public void Stop() { isPlaying = false; }
     }
 

@@ -44,7 +44,7 @@ namespace Game.Tests
             Open(10);
             Assert.True(Ui.Startlv.transform.FindChild("Panel_loading").GetChild(3).gameObject.activeSelf);
             Step(1);
-            Assert.True(Music("castle_music").isPlaying);
+            Assert.Equal(new[] { "castle_music" }, Soundmanager.instance.audibg.Where(a => a.isPlaying).Select(a => a.name));
             Application.LoadLevel("lv25");
             Step(0.1f);
             Assert.True(Ui.Startlv.transform.FindChild("Panel_loading").GetChild(1).gameObject.activeSelf);
