@@ -26,16 +26,17 @@ namespace Play
             }
         }
 
-        static float Number(string[] words) { return float.Parse(words[1], CultureInfo.InvariantCulture); }
-
         static bool Run(string[] w)
         {
             bool main = Application.loadedLevelName == "Main";
             Uimanager ui = main ? null : Uimanager.instance;
+            float n = 0;
+            if (w.Length > 1 && w[0] != "buy" && !float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out n) || !float.IsFinite(n)) return false;
             switch (w[0] + (w.Length > 1 ? " _" : ""))
             {
                 case "play _":
-                    if (main) MainMenuManger.instance.PlayLevel(MainMenuManger.instance.allbtn[(int)Number(w) - 1].transform.FindChild("Text").GetComponent<Text>());
+                    if (main && (n < 1 || n >= MainMenuManger.instance.allbtn.Count + 1)) return false;
+                    if (main) MainMenuManger.instance.PlayLevel(MainMenuManger.instance.allbtn[(int)n - 1].transform.FindChild("Text").GetComponent<Text>());
                     Host.Step(2);
                     return true;
                 case "buy _":
@@ -48,8 +49,8 @@ namespace Play
                 case "sfx _":
                 case "mfx _":
                     if (!main) return false;
-                    Slider slider = MainMenuManger.instance.transform.FindChild("Mainmenu").FindChild("Panel_setting").FindChild("Panel_setting").FindChild(w[0] == "sfx" ? "Slider_sfx" : "Slider_mfx").GetComponent<Slider>();
-                    slider.value = Number(w);
+                    Slider slider = Setting(w[0]);
+                    slider.value = n;
                     if (w[0] == "sfx") Soundmanager.instance.SetdataSoundsfx(slider);
                     else Soundmanager.instance.SetdataSoundmfx(slider);
                     break;
@@ -57,7 +58,7 @@ namespace Play
                 case "left _":
                     KeyCode key = w[0] == "right" ? KeyCode.RightArrow : KeyCode.LeftArrow;
                     Host.SetKey(key, true);
-                    Host.Step(Number(w));
+                    Host.Step(n);
                     Host.SetKey(key, false);
                     break;
                 case "quit":
@@ -65,7 +66,7 @@ namespace Play
                     else Application.Quit();
                     return true;
                 case "wait _":
-                    Host.Step(Number(w));
+                    Host.Step(n);
                     return true;
                 default:
                     if (ui == null || !Level(ui, w[0])) return false;
@@ -86,7 +87,7 @@ namespace Play
                 case "pause": ui.Pause(true); break;
                 case "resume": ui.Pause(false); break;
                 case "again": ui.PlayAgain(); Host.Step(2); break;
-                case "ads": ui.WhachAds(); PlayerMoving.instance.PlayOnWhachADS(); break;
+                case "ads": ui.WhachAds(); PlayerMoving.instance.PlayOnWhachADS(); ui.PanelLost.SetActive(false); break;
                 case "next": ui.NeckLevel(); Host.Step(2); break;
                 case "menu": ui.MainMenu(); break;
                 default: return false;
@@ -101,7 +102,9 @@ namespace Play
             {
                 string levels = string.Join(" ", Enumerable.Range(1, Scenes.Levels).Select(i =>
                     i + (i <= PlayerPrefs.GetInt("openlv") ? ":open" : ":locked") + "*" + PlayerPrefs.GetInt("starlv" + i)));
-                return "scene Main | gold " + PlayerPrefs.GetInt("gold") + " | openlv " + PlayerPrefs.GetInt("openlv") + " | " + levels;
+                return "scene Main | gold " + PlayerPrefs.GetInt("gold") + " | openlv " + PlayerPrefs.GetInt("openlv") + " | " + levels
+                    + " | sfx " + Setting("sfx").value.ToString(CultureInfo.InvariantCulture) + " mfx " + Setting("mfx").value.ToString(CultureInfo.InvariantCulture)
+                    + Message(MainMenuManger.instance.transform.FindChild("Panel_shop"));
             }
             Uimanager ui = Uimanager.instance;
             PlayerMoving player = PlayerMoving.instance;
@@ -111,7 +114,19 @@ namespace Play
                 + " | score " + Uimanager.score + " | gold " + ui.goldtxt.text + " | timer " + (int)Uimanager.timer
                 + (items.isbigmushroom ? " | big" : "") + (items.isbigmushroomfile ? " | fire" : "") + (items.neverdie ? " | shield" : "")
                 + (ui.PanelLost.activeSelf ? " | lost: " + ui.Showlost.text : "")
-                + (ui.transform.FindChild("Panelplaying").FindChild("Panel_win").gameObject.activeSelf ? " | win" : "");
+                + (ui.transform.FindChild("Panelplaying").FindChild("Panel_win").gameObject.activeSelf ? " | win" : "")
+                + Message(UnityEngine.Object.FindObjectOfType<Shop>().transform);
+        }
+
+        static Slider Setting(string name)
+        {
+            return MainMenuManger.instance.transform.FindChild("Mainmenu").FindChild("Panel_setting").FindChild("Panel_setting").FindChild("Slider_" + name).GetComponent<Slider>();
+        }
+
+        static string Message(Transform shop)
+        {
+            GameObject info = shop.FindChild("PanelshowInfor").gameObject;
+            return info.activeSelf ? " | message: " + info.transform.GetChild(0).GetComponent<Text>().text : "";
         }
     }
 }
