@@ -24,7 +24,7 @@ public class BostUp : MonoBehaviour {
 
     public void GetDeLay(bool up)
     {
-        StartCoroutine(Delaydown(true));
+        StartCoroutine(Delaydown(up));
     }
     public IEnumerator Delaydown(bool up)
     {

@@ -41,6 +41,7 @@ public class Checko0urtBost : MonoBehaviour {
         
         cl.b = 0;
         cl.a = 0;
+        DelayOPnen.SetActive(true);
         for (int i = 0; i < 20; i++)
         {
             yield return new WaitForSeconds(0.025f);
@@ -61,6 +62,7 @@ public class Checko0urtBost : MonoBehaviour {
             DelayOPnen.GetComponent<Image>().color = cl;
 
         }
+        DelayOPnen.SetActive(false);
 
         GameObject.Find("bostup").gameObject.SetActive(false);
 

@@ -23,7 +23,7 @@ public class AdmobControl : MonoBehaviour {
 		banner2.Show();
 
 		// The first instance survives scene changes and is stored in load; any later copy destroys
-		// its own object.
+		// its own banner and object.
 		if(load == null)
 		{
 			//next if dont destroy only one time
@@ -33,6 +33,7 @@ public class AdmobControl : MonoBehaviour {
 		}
 		else if(load != this)
 		{
+			B2Destrouy ();
 			Destroy(gameObject);
 		}
 	}

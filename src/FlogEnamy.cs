@@ -68,6 +68,7 @@ public class FlogEnamy : MonoBehaviour
         if (collision.gameObject.tag != "Player" && collision.gameObject.tag != "sowanimation") {
             transform.localScale = new Vector3(transform.localScale.x * -1, 1, 1);
             if (GetComponent<Rigidbody2D>()) {
+                rigig = GetComponent<Rigidbody2D>();
                 rigig.velocity = new Vector2(rigig.velocity.x * -1, rigig.velocity.y);
             }
         }

@@ -39,8 +39,9 @@ void OnTriggerEnter2D(Collider2D other)
 			gameObject.GetComponent<CircleCollider2D>().enabled=false;
 			gameObject.GetComponent<Rigidbody2D>().gravityScale=2;
 			gameObject.GetComponent<Rigidbody2D>().velocity=new Vector2(2,6);
+			ismuving = false;
 		}
-		if (other.gameObject.tag != "Player"&&other.gameObject.tag !="mushroom"&&other.gameObject.tag !="sowanimation"&& other.gameObject.tag !="checkmv" && checkdelay) {
+		else if (other.gameObject.tag != "Player"&&other.gameObject.tag !="mushroom"&&other.gameObject.tag !="sowanimation"&& other.gameObject.tag !="checkmv" && checkdelay) {
 			transform.localScale = new Vector3 (transform.localScale.x * -1, transform.localScale.y, transform.localScale.z);
 			speed = speed * -1;
 			checkdelay = false;

@@ -152,7 +152,7 @@ public class MainMenuManger : MonoBehaviour {
                     {
                         PlayerPrefs.SetInt("gold", PlayerPrefs.GetInt("gold") - 300);
                         PlayerPrefs.Save();
-                        StartCoroutine(ShowInforBuyItem("You got Strawberry success !", panelshow));
+                        StartCoroutine(ShowInforBuyItem("You got Lollipop success !", panelshow));
                         PlayerPrefs.SetInt("loll", 1);
                         PlayerPrefs.Save();
                     }

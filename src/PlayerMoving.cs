@@ -246,7 +246,7 @@ public class PlayerMoving : MonoBehaviour
                 ddwsa = transform.TransformDirection(Vector2.down) * .1f;
                 hit = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y - 0.7f), ddwsa, -0.05f);
                 Debug.DrawRay(new Vector2(transform.position.x, transform.position.y - 0.7f), ddwsa, Color.red);
-                _speed = hit.collider != null ? 1 : 3;
+                _speed = hit.collider != null ? 1 : _speed;
                 amin3D.SetBool("swim", hit.collider != null ? false : true);
             }
             kt = Physics2D.Linecast(transform.position, new Vector2(transform.position.x, transform.position.y + 0.35f), 1 << LayerMask.NameToLayer("title"));
@@ -761,7 +761,7 @@ public class PlayerMoving : MonoBehaviour
                     collision.gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 6f);
                     break;
             }
-            if (Soundmanager.instance != null)
+            if (Soundmanager.instance != null && (collision.gameObject.tag == "fish" || collision.gameObject.tag == "octopus"))
             {
                 Soundmanager.instance.killed_by_bullet.Play();
             }
@@ -1019,7 +1019,7 @@ public class PlayerMoving : MonoBehaviour
                 {
                     if (
                         (!enamy.transform.parent.GetComponent<Cannon>().down)
-                        && (rb2d.velocity.y >= -1 || rb2d.velocity.y <= 1)
+                        && (rb2d.velocity.y >= -1 && rb2d.velocity.y <= 1)
                      )
                     {
                         OnDie();

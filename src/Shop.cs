@@ -55,7 +55,7 @@ public class Shop : MonoBehaviour {
                 {
                     PlayerPrefs.SetInt("gold", PlayerPrefs.GetInt("gold") - 300);
                     PlayerPrefs.Save();
-                    StartCoroutine(ShowInforBuyItem("You got Strawberry success !",s));
+                    StartCoroutine(ShowInforBuyItem("You got Lollipop success !",s));
                     PlayerMoving.instance.StartCoroutine(PlayerMoving.instance.DelayAniBig());
                     // DelayAniBig is started twice for the 300 offer, against once for the 200
                     // offer.

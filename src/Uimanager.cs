@@ -406,7 +406,7 @@ public class Uimanager : MonoBehaviour
         for (int i = 0; i < 20; i++)
         {
             yield return new WaitForSeconds(0.03f);
-            delay += add;
+            delay = score * (i + 1) / 20;
             delayscore.text = delay.ToString();
         }
         showstar.transform.parent.gameObject.GetComponent<Animator>().SetInteger("star", x);

@@ -13,8 +13,8 @@ public class mushroomItem : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // speed is units per second along the local x axis; its sign picks the direction.
-        transform.Translate(speed * Time.deltaTime,0,0);
+        // speed is units per second; the sign of speed times scale x picks the direction.
+        transform.Translate(speed * transform.localScale.x * Time.deltaTime,0,0);
 	}
     void OnCollisionEnter2D(Collision2D other)
     {

@@ -261,6 +261,8 @@ namespace Game.Tests
             Hedgehog hog = Lay(() =>
             {
                 GameObject h = Scenes.Box("hedgehog", Map, "hedgehog", 49, 0.9f, 0.5f, 0.5f, false, true);
+                h.AddComponent<CircleCollider2D>().radius = 0.25f;
+                h.AddComponent<BugsEnamy>().enabled = false;
                 Hedgehog script = h.AddComponent<Hedgehog>();
                 script.taget = Scenes.Make("ahead", h.transform, null, true, 0.5f, -0.7f).transform;
                 return script;
@@ -271,6 +273,10 @@ namespace Game.Tests
             Assert.True(hog.transform.position.x > 49.4f);
             (float low, float high) = Range(0.5f, () => hog.transform.localScale.x);
             Assert.Equal(-1, low);
+            float y = hog.transform.position.y;
+            Lay(() => Scenes.Box("block", Map, "blockkillenamy", hog.transform.position.x, y, 1, 1, true));
+            (low, high) = Range(0.3f, () => hog.transform.position.y);
+            Assert.True(high > y + 0.5f);
         }
 
         [Fact]

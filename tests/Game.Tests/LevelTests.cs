@@ -151,6 +151,10 @@ namespace Game.Tests
             float x = mushroom.transform.position.x;
             Step(0.5f);
             Assert.True(mushroom.transform.position.x > x + 0.5f);
+            Put(0, 0.9f);
+            Lay(() => Scenes.Tile(Map, 15.5f, 1.5f, 1, 2));
+            (float low, float high) = Range(6, () => mushroom.transform.position.x);
+            Assert.True(high < 15 && mushroom.transform.position.x < high - 1);
 
             Level();
             ItemManager.Instance.isbigmushroom = true;
@@ -457,9 +461,10 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void StarsCountCoinsAndEnemiesAndAnOldHighScoreStays()
+        public void StarsCountCoinsAndEnemiesTheScoreCountsUpAndAnOldHighScoreStays()
         {
             Level();
+            Put(3, 0.9f);
             PlayerPrefs.SetInt("maxscorelv1", 99999);
             Ui.nowcoinlenth = Ui.coinlenth;
             Ui.nowenmylength = Ui.enmylength;
@@ -467,6 +472,7 @@ namespace Game.Tests
             Assert.Equal(2, PlayerPrefs.GetInt("starlv1"));
             Assert.Equal(2, Panel("Panel_win").transform.FindChild("Star").GetComponent<Animator>().GetInteger("star"));
             Assert.Equal("99999", Panel("Panel_win").transform.FindChild("Text_hi (1)").GetChild(0).GetComponent<Text>().text);
+            Assert.Equal("1050", Panel("Panel_win").transform.FindChild("Text_Score").GetChild(0).GetComponent<Text>().text);
         }
 
         [Fact]

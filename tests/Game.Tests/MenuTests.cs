@@ -160,6 +160,7 @@ namespace Game.Tests
             AdmobControl kept = Object.FindObjectOfType<AdmobControl>();
             Assert.Same(AdmobControl.load, kept);
             Assert.Equal(1, GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.GetComponent<AdmobControl>() != null));
+            Assert.Single(Client.banners.Values, b => b.shown);
             kept.gameObject.AddComponent<UnityAds>().clicadd();
             Assert.Equal(1, Client.interstitialsShown);
         }
