@@ -254,7 +254,7 @@ public class PlayerMoving : MonoBehaviour
             {
                 timedelayjump = 1;
             }
-            base.transform.position = new Vector3(Mathf.Clamp(base.transform.position.x, Camerafolow.instance.transform.position.x - 6.5f, base.transform.position.x + 5f), base.transform.position.y, base.transform.position.z);
+            transform.position = new Vector3(Mathf.Clamp(transform.position.x, Camerafolow.instance.transform.position.x - 6.5f, transform.position.x + 5f), transform.position.y, transform.position.z);
         }
         //----------------------------------------------win
         if (iswin)
@@ -542,7 +542,7 @@ public class PlayerMoving : MonoBehaviour
                     Vector2 ve = new Vector2();
                     bool uu = true;
                     uu = spiterrotay.transform.localScale.x == 1 ? true : false;
-                    ve = new Vector2(base.transform.position.x + (uu ? .33f : -.33f), base.transform.position.y + .178f);
+                    ve = new Vector2(transform.position.x + (uu ? .33f : -.33f), transform.position.y + .178f);
                     GameObject Bullets = Instantiate(bullet, ve, Quaternion.identity) as GameObject;
                     Bullets.GetComponent<Bullet>().Style = (uu ? Bullet.Stylemoving.right : Bullet.Stylemoving.left);
                     StartCoroutine(delaybuleet());
@@ -606,7 +606,7 @@ public class PlayerMoving : MonoBehaviour
             {
                 if (_alowjump)
                 {
-                    base.gameObject.transform.parent = null;
+                    gameObject.transform.parent = null;
                     if (Soundmanager.instance != null)
                     {
                         Soundmanager.instance.jump.Play();
@@ -1715,12 +1715,12 @@ public class PlayerMoving : MonoBehaviour
     //những viecj phác làm khi bam nut quangr cáo mục đích là đặt lại vị trí nhân vật trước khi chết
     public void PlayOnWhachADS()
     {
-        base.transform.position = positiondie;
+        transform.position = positiondie;
         if (!showstardie.active)
         {
-            base.transform.position = new Vector3(backads.transform.position.x, backads.transform.position.y + 3, backads.transform.position.z);
+            transform.position = new Vector3(backads.transform.position.x, backads.transform.position.y + 3, backads.transform.position.z);
         }
-        base.gameObject.transform.parent = null;
+        gameObject.transform.parent = null;
         rb2d.AddForce(new Vector2(0, -5000));
         amin3D.SetTrigger("ads");
         isdie = false;
