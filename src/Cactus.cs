@@ -15,7 +15,7 @@ public class Cactus : MonoBehaviour {
             yield return new WaitForSeconds(3);
         }
         if(move != null) {
-            move.GetComponent<Animator>().enabled = down ? false : true;
+            move.GetComponent<Animator>().enabled = !down;
             StartCoroutine (ShowObect(!down, transform.GetChild (0).gameObject));
         }
         

@@ -6,7 +6,7 @@ public class Cannon : MonoBehaviour {
     public bool down;
     // Use this for initialization
     void Start () {
-        getbulet = (GameObject)(Instantiate(bullet, transform.position, transform.rotation) as GameObject);
+        getbulet = Instantiate(bullet, transform.position, transform.rotation) as GameObject;
         getbulet.SetActive(true);
         getbulet.transform.SetParent(gameObject.transform);
         GetComponent<Animator>().SetInteger("ban", 1);

@@ -13,7 +13,7 @@ public class Dragon : MonoBehaviour {
         right = transform.parent.transform.FindChild("maxright").transform;
         moveto = left;
         amin = GetComponent<Animator>();
-        getagain = (GameObject)(Instantiate(bom, transform.position, Quaternion.identity) as GameObject);
+        getagain = Instantiate(bom, transform.position, Quaternion.identity) as GameObject;
         getagain.SetActive(false);
         StartCoroutine(DelayBomb());
         GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("mfx");

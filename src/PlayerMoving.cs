@@ -162,9 +162,9 @@ public class PlayerMoving : MonoBehaviour
     }
     public void GetModemushRoomred(bool isred)
     {
-        paticspri1.SetActive(isred ? true : false);
-        paticspri2.SetActive(isred ? true : false);
-        ItemManager.Instance.isbigmushroomfile = isred ? true : false;
+        paticspri1.SetActive(isred);
+        paticspri2.SetActive(isred);
+        ItemManager.Instance.isbigmushroomfile = isred;
     }
     //set di chuyển nhân vật limit cái velocity ko bá
     void FixedUpdate()
@@ -247,7 +247,7 @@ public class PlayerMoving : MonoBehaviour
                 hit = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y - 0.7f), ddwsa, -0.05f);
                 Debug.DrawRay(new Vector2(transform.position.x, transform.position.y - 0.7f), ddwsa, Color.red);
                 _speed = hit.collider != null ? 1 : _speed;
-                amin3D.SetBool("swim", hit.collider != null ? false : true);
+                amin3D.SetBool("swim", hit.collider == null);
             }
             kt = Physics2D.Linecast(transform.position, new Vector2(transform.position.x, transform.position.y + 0.35f), 1 << LayerMask.NameToLayer("title"));
             if (kt)
@@ -541,7 +541,7 @@ public class PlayerMoving : MonoBehaviour
                     amin3D.speed = 1;
                     Vector2 ve = new Vector2();
                     bool uu = true;
-                    uu = spiterrotay.transform.localScale.x == 1 ? true : false;
+                    uu = spiterrotay.transform.localScale.x == 1;
                     ve = new Vector2(transform.position.x + (uu ? .33f : -.33f), transform.position.y + .178f);
                     GameObject Bullets = Instantiate(bullet, ve, Quaternion.identity) as GameObject;
                     Bullets.GetComponent<Bullet>().Style = (uu ? Bullet.Stylemoving.right : Bullet.Stylemoving.left);

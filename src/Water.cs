@@ -46,11 +46,11 @@ public class Water : MonoBehaviour
             }
 
         }
-        (gameObject.GetComponent<Renderer>() as MeshRenderer).material = newMat;
+        gameObject.GetComponent<Renderer>().material = newMat;
     }
     public void EnableMesh(bool value)
     {
-        (GetComponent<Renderer>() as MeshRenderer).enabled = value ? true : false;
+        GetComponent<Renderer>().enabled = value;
     }
     void Update()
     {
