@@ -464,8 +464,7 @@ public class PlayerMoving : MonoBehaviour
             maps.SetActive(true);
             bost.SetActive(false);
             Camerafolow.instance.inbosst = false;
-            Vector3 getposition = GameObject.Find("Ourtbost").transform.position;
-            transform.position = getposition;
+            transform.position = GameObject.Find("Ourtbost").transform.position;
             transform.Translate(new Vector2(0, -1));
             Onwater = false;
             _speed = 4f;
@@ -539,10 +538,8 @@ public class PlayerMoving : MonoBehaviour
                     buleer = false;
                     amin3D.SetTrigger("gun");
                     amin3D.speed = 1;
-                    Vector2 ve = new Vector2();
-                    bool uu = true;
-                    uu = spiterrotay.transform.localScale.x == 1;
-                    ve = new Vector2(transform.position.x + (uu ? .33f : -.33f), transform.position.y + .178f);
+                    bool uu = spiterrotay.transform.localScale.x == 1;
+                    Vector2 ve = new Vector2(transform.position.x + (uu ? .33f : -.33f), transform.position.y + .178f);
                     GameObject Bullets = Instantiate(bullet, ve, Quaternion.identity) as GameObject;
                     Bullets.GetComponent<Bullet>().Style = (uu ? Bullet.Stylemoving.right : Bullet.Stylemoving.left);
                     StartCoroutine(delaybuleet());
@@ -920,9 +917,6 @@ public class PlayerMoving : MonoBehaviour
         spiterrotay.transform.localPosition = new Vector3(0, 0.024f, -0.258f);
         spiterrotay.transform.localEulerAngles = new Vector3(0, 83.686f, 7.632f);
         yield return new WaitForSeconds(2f);
-        SpriteRenderer img = spiterrotay.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>();
-        Color cl = new Color();
-        cl = Color.white;
         Uimanager.instance.gameObject.transform.FindChild("Panelplaying").transform.FindChild("Panelinformoving").gameObject.SetActive(false);
 
 

@@ -279,7 +279,6 @@ public class Uimanager : MonoBehaviour
             }
         }
         deltaTime += (Time.deltaTime - deltaTime) * 0.1f;
-        float msec = deltaTime * 1000.0f;
         float fps = 1.0f / deltaTime;
         fps = Mathf.Round(fps);
         SHOW.text = "FPS : " + fps.ToString();
@@ -365,8 +364,7 @@ public class Uimanager : MonoBehaviour
         GetComponent<Animator>().SetTrigger("win");
 
         yield return new WaitForSeconds(0.5f);
-        int add = score / 20;
-        int delay = add;
+        int delay = score / 20;
         delayscore.text = delay.ToString();
         delayscore.text = score.ToString();
         var showstar = winpanel.transform.FindChild("Star").transform.FindChild("onstar").gameObject;
@@ -393,14 +391,10 @@ public class Uimanager : MonoBehaviour
             PlayerPrefs.SetInt("starlv" + checkvalue, x);
             PlayerPrefs.Save();
         }
-        string getlevww = Application.loadedLevelName;
-
-        string Str11 = getlevw.Substring(2);
-        int checkvalue1 = int.Parse(Str11);
-        bool newbest = score > PlayerPrefs.GetInt("maxscore" + getlevww);
+        bool newbest = score > PlayerPrefs.GetInt("maxscore" + getlevw);
         if (newbest)
         {
-            PlayerPrefs.SetInt("maxscore" + getlevww, score);
+            PlayerPrefs.SetInt("maxscore" + getlevw, score);
             PlayerPrefs.Save();
         }
         for (int i = 0; i < 20; i++)
@@ -417,7 +411,7 @@ public class Uimanager : MonoBehaviour
         }
         else
         {
-            maxscore.text = "" + PlayerPrefs.GetInt("maxscore" + getlevww);
+            maxscore.text = "" + PlayerPrefs.GetInt("maxscore" + getlevw);
         }
         yield return 0;
     }
