@@ -122,7 +122,7 @@ public class ItemManager : MonoBehaviour
 
         StartCoroutine(ShowItemnam(initem));
     }
-    public void GetitemNẻverdie(Vector3 poition)
+    public void GetitemNeverdie(Vector3 poition)
     {
         GameObject initem = Instantiate(neverdieoj, poition, transform.rotation) as GameObject;
 
@@ -175,7 +175,7 @@ public class ItemManager : MonoBehaviour
         {
             neverdie = true;
             if (Soundmanager.instance != null)
-                Soundmanager.instance.SetSoundBạkgroud("star_bonus");
+                Soundmanager.instance.SetSoundBackground("star_bonus");
             PlayerMoving.instance.gameObject.transform.FindChild("neverdie").gameObject.SetActive(true);
             yield return new WaitForSeconds(timedelaydie);
             if (timedelaydie!= 30)

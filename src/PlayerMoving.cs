@@ -433,11 +433,11 @@ public class PlayerMoving : MonoBehaviour
                 int checkvalue = int.Parse(Str1);
                 if (checkvalue == 8 || checkvalue == 15 || checkvalue == 19 || checkvalue == 26)
                 {
-                    Soundmanager.instance.SetSoundBạkgroud("water_bonus");
+                    Soundmanager.instance.SetSoundBackground("water_bonus");
                 }
                 else
                 {
-                    Soundmanager.instance.SetSoundBạkgroud("underground_bonus");
+                    Soundmanager.instance.SetSoundBackground("underground_bonus");
                 }
             }
             Water.instance.EnableMesh(false);
@@ -458,7 +458,7 @@ public class PlayerMoving : MonoBehaviour
             Water.instance.EnableMesh(true);
             if (Soundmanager.instance != null)
             {
-                Soundmanager.instance.SetSoundBạkgroud("backgrod");
+                Soundmanager.instance.SetSoundBackground("backgrod");
             }
 
             maps.SetActive(true);

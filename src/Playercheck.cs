@@ -95,7 +95,7 @@ public class Playercheck : MonoBehaviour {
             }
              if (block.gameObject.tag == "getneverdie")
             {
-                ItemManager.Instance.GetitemNẻverdie(new Vector3(block.transform.position.x, block.transform.position.y + 0.25f, block.transform.position.z));
+                ItemManager.Instance.GetitemNeverdie(new Vector3(block.transform.position.x, block.transform.position.y + 0.25f, block.transform.position.z));
             }
             block.transform.position = new Vector3(block.transform.position.x,checktdmin , block.transform.position.z);
            PlayerMoving.instance.alowblok = true;

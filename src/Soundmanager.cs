@@ -49,7 +49,7 @@ public class Soundmanager : MonoBehaviour {
         SetSoundStart();
         if (Application.loadedLevelName == "Main")
         {
-            SetSoundBạkgroud("backgrod");
+            SetSoundBackground("backgrod");
         }
         
         else
@@ -67,11 +67,11 @@ public class Soundmanager : MonoBehaviour {
             
             if ( numberscene < 10 || (numberscene > 10 && numberscene < 20))
             {
-                SetSoundBạkgroud("backgrod");
+                SetSoundBackground("backgrod");
             }
             else if(numberscene == 10 || numberscene == 20 || numberscene == 30)
             {
-                SetSoundBạkgroud("castle_music");
+                SetSoundBackground("castle_music");
             }
         }
         else
@@ -79,7 +79,7 @@ public class Soundmanager : MonoBehaviour {
 
         }
     }
-    public void SetSoundBạkgroud(string namesound)
+    public void SetSoundBackground(string namesound)
     {
       
         for (int i = 0; i < audibg.Count; i++)

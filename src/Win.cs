@@ -23,7 +23,7 @@ public class Win : MonoBehaviour
         Uimanager.instance.UpDateData(score, 0);
         if (Soundmanager.instance != null)
         {
-            Soundmanager.instance.SetSoundBạkgroud("levelclear");
+            Soundmanager.instance.SetSoundBackground("levelclear");
         }
         Camerafolow.instance.inbosst = true;
         PlayerMoving.instance.iswin = true;

@@ -225,7 +225,7 @@ namespace Game.Tests
         public void StarGivesThirtySecondsOfInvincibilityThatKnocksOutEnemies()
         {
             Level();
-            ItemManager.Instance.GetitemNẻverdie(Player.transform.position);
+            ItemManager.Instance.GetitemNeverdie(Player.transform.position);
             Step(0.1f);
             Assert.True(ItemManager.Instance.neverdie && Music("star_bonus").isPlaying);
             Put(18, 0.9f);

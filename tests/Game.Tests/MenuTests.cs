@@ -145,7 +145,7 @@ namespace Game.Tests
             Assert.True(Soundmanager.instance.audi.All(a => a.volume == 0.2f));
             Assert.True(Music("backgrod").isPlaying);
             Assert.False(Music("castle_music").gameObject.activeSelf);
-            Soundmanager.instance.SetSoundBạkgroud("castle_music");
+            Soundmanager.instance.SetSoundBackground("castle_music");
             Assert.True(Music("castle_music").isPlaying && !Music("backgrod").gameObject.activeSelf);
         }
 
