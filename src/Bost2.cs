@@ -91,11 +91,11 @@ public class Bost2 : MonoBehaviour {
     IEnumerator DelayJump () {
         yield return new WaitForSeconds(4);
         rb2D.velocity = Vector2.zero;
-        float check = speed;
+        float oldspeed = speed;
         speed = 0;
         amin.SetTrigger("jump");
         yield return new WaitForSeconds(0.5f);
-        speed = check;
+        speed = oldspeed;
         bool tagetleft = PlayerMoving.instance.gameObject.transform.position.x < transform.position.x;
         if (tagetleft) {
             Child.transform.localScale = new Vector3 (1, 1, 1);

@@ -239,13 +239,13 @@ public class PlayerMoving : MonoBehaviour
             {
                 delaywater += Time.deltaTime;
 
-                Vector2 ddwsa = transform.TransformDirection(Vector2.up) * .1f;
-                RaycastHit2D hit = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y + 0.5f), ddwsa, 0.4f);
-                Debug.DrawRay(new Vector2(transform.position.x, transform.position.y + 0.5f), ddwsa, Color.red);
+                Vector2 raydirection = transform.TransformDirection(Vector2.up) * .1f;
+                RaycastHit2D hit = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y + 0.5f), raydirection, 0.4f);
+                Debug.DrawRay(new Vector2(transform.position.x, transform.position.y + 0.5f), raydirection, Color.red);
                 _speed = hit.collider != null ? 1 : 3;
-                ddwsa = transform.TransformDirection(Vector2.down) * .1f;
-                hit = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y - 0.7f), ddwsa, -0.05f);
-                Debug.DrawRay(new Vector2(transform.position.x, transform.position.y - 0.7f), ddwsa, Color.red);
+                raydirection = transform.TransformDirection(Vector2.down) * .1f;
+                hit = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y - 0.7f), raydirection, -0.05f);
+                Debug.DrawRay(new Vector2(transform.position.x, transform.position.y - 0.7f), raydirection, Color.red);
                 _speed = hit.collider != null ? 1 : _speed;
                 amin3D.SetBool("swim", hit.collider == null);
             }
@@ -538,10 +538,10 @@ public class PlayerMoving : MonoBehaviour
                     buleer = false;
                     amin3D.SetTrigger("gun");
                     amin3D.speed = 1;
-                    bool uu = spiterrotay.transform.localScale.x == 1;
-                    Vector2 ve = new Vector2(transform.position.x + (uu ? .33f : -.33f), transform.position.y + .178f);
+                    bool faceright = spiterrotay.transform.localScale.x == 1;
+                    Vector2 ve = new Vector2(transform.position.x + (faceright ? .33f : -.33f), transform.position.y + .178f);
                     GameObject Bullets = Instantiate(bullet, ve, Quaternion.identity) as GameObject;
-                    Bullets.GetComponent<Bullet>().Style = (uu ? Bullet.Stylemoving.right : Bullet.Stylemoving.left);
+                    Bullets.GetComponent<Bullet>().Style = (faceright ? Bullet.Stylemoving.right : Bullet.Stylemoving.left);
                     StartCoroutine(delaybuleet());
                 }
                 _speed = 5.5f;
@@ -959,22 +959,22 @@ public class PlayerMoving : MonoBehaviour
     {
         if (!callsmall)
             return;
-        bool ktinte = transform.position.y > enamy.transform.position.y + distin;
+        bool ontop = transform.position.y > enamy.transform.position.y + distin;
         if (rb2d.velocity.y > 1)
         {
-            ktinte = false;
+            ontop = false;
         }
-        GameObject toadsry1;
+        GameObject killefct1;
 
         GameObject saoeffct1;
         amin3D.SetInteger("stylejump", 1);
         switch (enamy.tag)
         {
             case "saudo":
-                if (ktinte)
+                if (ontop)
                 {
-                    toadsry1 = Instantiate(killenamyefct, enamy.transform.position, Quaternion.identity) as GameObject;
-                    Destroy(toadsry1, 2f);
+                    killefct1 = Instantiate(killenamyefct, enamy.transform.position, Quaternion.identity) as GameObject;
+                    Destroy(killefct1, 2f);
                     Uimanager.instance.UpDateData(100, 0);
                     amin3D.SetBool("jump", true);
                     Uimanager.instance.nowenmylength++;
@@ -997,7 +997,7 @@ public class PlayerMoving : MonoBehaviour
                 }
                 break;
             case "cannon":
-                if (ktinte)
+                if (ontop)
                 {
                     transform.GetChild(2).transform.gameObject.SetActive(false);
                     enamy.GetComponent<CircleCollider2D>().enabled = false;
@@ -1031,11 +1031,11 @@ public class PlayerMoving : MonoBehaviour
                     switch (enamy.GetComponent<SnailEnamy>().CheckStyle())
                     {
                         case 0:
-                            GameObject toadsry = Instantiate(killenamyefct, enamy.transform.position, Quaternion.identity) as GameObject;
-                            Destroy(toadsry, 2f);
+                            GameObject killefct = Instantiate(killenamyefct, enamy.transform.position, Quaternion.identity) as GameObject;
+                            Destroy(killefct, 2f);
                             Uimanager.instance.nowenmylength++;
                             Uimanager.instance.UpDateData(100, 0);
-                            if (ktinte)
+                            if (ontop)
                             {
                                 if (Soundmanager.instance != null)
                                 {
@@ -1065,7 +1065,7 @@ public class PlayerMoving : MonoBehaviour
                             break;
                         case 2:
                             Uimanager.instance.UpDateData(100, 0);
-                            if (ktinte)
+                            if (ontop)
                             {
                                 rb2d.velocity = new Vector2(0, 7f);
                                 enamy.GetComponent<SnailEnamy>().Die();
@@ -1084,11 +1084,11 @@ public class PlayerMoving : MonoBehaviour
                 }
                 break;
             case "frog":
-                if (ktinte)
+                if (ontop)
                 {
                     amin3D.SetBool("jump", true);
-                    GameObject toadsry = Instantiate(killenamyefct, enamy.transform.position, Quaternion.identity) as GameObject;
-                    Destroy(toadsry, 2f);
+                    GameObject killefct = Instantiate(killenamyefct, enamy.transform.position, Quaternion.identity) as GameObject;
+                    Destroy(killefct, 2f);
                     Uimanager.instance.UpDateData(100, 0);
                     Uimanager.instance.nowenmylength++;
                     rb2d.velocity = new Vector2(0, 7f);
@@ -1113,11 +1113,11 @@ public class PlayerMoving : MonoBehaviour
                 }
                 break;
             case "bird":
-                if (ktinte)
+                if (ontop)
                 {
                     amin3D.SetBool("jump", true);
-                    GameObject toadsry = Instantiate(killenamyefct, enamy.transform.position, Quaternion.identity) as GameObject;
-                    Destroy(toadsry, 2f);
+                    GameObject killefct = Instantiate(killenamyefct, enamy.transform.position, Quaternion.identity) as GameObject;
+                    Destroy(killefct, 2f);
                     Uimanager.instance.UpDateData(100, 0);
                     Uimanager.instance.nowenmylength++;
                     rb2d.velocity = new Vector2(0, 7f);
@@ -1256,7 +1256,7 @@ public class PlayerMoving : MonoBehaviour
             }
         }
     }
-    public IEnumerator DelayAniSmall(GameObject selay)
+    public IEnumerator DelayAniSmall(GameObject enamy)
     {
         if (callsmall)
         {
@@ -1268,12 +1268,12 @@ public class PlayerMoving : MonoBehaviour
             }
             callsmall = false;
             _isjump = false;
-            if (selay.GetComponent<Rigidbody2D>())
+            if (enamy.GetComponent<Rigidbody2D>())
             {
-                selay.GetComponent<Collider2D>().enabled = false;
+                enamy.GetComponent<Collider2D>().enabled = false;
 
-                selay.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
-                selay.GetComponent<Rigidbody2D>().gravityScale = 0;
+                enamy.GetComponent<Rigidbody2D>().velocity = Vector2.zero;
+                enamy.GetComponent<Rigidbody2D>().gravityScale = 0;
             }
             showstardie.SetActive(true);
             YieldInstruction delaytime = new WaitForSeconds(.02f);
@@ -1309,10 +1309,10 @@ public class PlayerMoving : MonoBehaviour
             scalebig.transform.localPosition = new Vector3(0, 0.024f, 0);
             transform.GetChild(0).gameObject.SetActive(true);
             ItemManager.Instance.isbigmushroom = false;
-            if (selay != null && selay.GetComponent<Rigidbody2D>())
+            if (enamy != null && enamy.GetComponent<Rigidbody2D>())
             {
-                selay.GetComponent<Collider2D>().enabled = true;
-                selay.GetComponent<Rigidbody2D>().gravityScale = glavity;
+                enamy.GetComponent<Collider2D>().enabled = true;
+                enamy.GetComponent<Rigidbody2D>().gravityScale = glavity;
             }
             showstardie.SetActive(false);
 
